@@ -9,7 +9,6 @@ using System.Data.SqlClient;
 using SolvoRio.Library.DBLayer;
 using SolvoRio.Library_Resources;
 using SolvoRio.IXNEDEX_Common;
-using SolvoRio.CALVIVIO_Control;
 using SolvoRio.RA_Define;
 using SolvoRio.RA_FieldName;
 

@@ -11,7 +11,6 @@ using SolvoRio.Library_Resources;
 using SolvoRio.IXNEDEX_Common;
 using SolvoRio.RA_FieldName;
 using SolvoRio.RA_Define;
-using SolvoRio.RA_Library_SQLBase;
 #endregion
 
 namespace SolvoRio.CALVIVIO.SyncTable

@@ -15,14 +15,13 @@ namespace SolvoRio.RA_FieldName.ShareTrx
         #region - Init Value -
         /// <summary>
         /// Returns a fresh value and leaves this one unchanged. UpdateDate takes
-        /// RA_Default.Set_Value.DateValue, not the RA_Define.Default.DateValue used by the other
-        /// structures.
+        /// RA_Define.Default.DateValue, as the other structures do.
         /// </summary>
         public UpdateStatus InitValue()
         {
             return new UpdateStatus()
             {
-                ProjectID = "", SystemID = "", ExtraDesc = "", Notes = "", UpdateDate = SolvoRio.RA_Default.Set_Value.DateValue,
+                ProjectID = "", SystemID = "", ExtraDesc = "", Notes = "", UpdateDate = SolvoRio.RA_Define.Default.DateValue,
                 Trx_GUID = "", By_UserID = "", By_UserName = "",
             };
         }

@@ -5,7 +5,6 @@ using SolvoRio.RA_GetValue;
 using SolvoRio.Library.DBLayer;
 using SolvoRio.Library_Resources;
 using SolvoRio.CALVIVIO.BaseClass;
-using SolvoRio.RA_FieldName.UpdateManager;
 using SolvoRio.RA_Struct;
 
 namespace SolvoRio.RA_GetValue.UpdateManager

@@ -49,7 +49,7 @@ namespace SolvoRio.RA_LoadTable.ShareTrx
 
             // {0} is used twice: once as the value and once inside the combined display text.
             string Column = string.Format(" Rtrim({0}) as CODEID, {1} as DESCRIPTION, Type, Rtrim({0}) +' - '+ {1} as {2} ", _Info.Code_ID, _Info.Description, Return_Value.CodeAndDescription);
-            string _SQLString = "SELECT " + Column + " FROM " + _Info.TableName + " Where Type = '" + (_Info.Type_Code ?? "").Replace("'", "''") + "'";
+            string _SQLString = "SELECT " + Column + " FROM " + _Info.SQL_Table + " Where Type = '" + (_Info.Type_Code ?? "").Replace("'", "''") + "'";
             Boolean mStatus = _DBLayer.DBConnect.GetTableRecords(TableName, _SQLString, ref _DBLayer.DBDataset);
 
             #endregion
