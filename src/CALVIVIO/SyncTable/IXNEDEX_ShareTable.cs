@@ -140,6 +140,28 @@ namespace SolvoRio.CALVIVIO.SyncTable
             " [ATD_Time] [nchar] (5) NULL, [Journey_Status] [nchar] (10) NULL, [Entry_Station] [nchar] (3) NULL, " +
             " [Exit_Station] [nchar] (3) NULL, [Multi_Call] [bit] NULL )";
     }
+
+    /// <summary>
+    /// Sailing schedules, one row a sailing keyed by SAIL_GUID, and their call ports, keyed by
+    /// SAIL_GUID and Rec_GUID.
+    /// </summary>
+    public class ShipSchd
+    {
+        public static String Sail_Schd =
+            "Schd_Sail " +
+            "( [SAIL_GUID][nchar](35) NULL, [Shipment_Mode] [nvarchar] (1) NULL, [Arrv_VslID] [nvarchar] (10) NULL, " +
+            " [Arrv_VslName] [nvarchar] (35) NULL, [Arrv_VslType] [nvarchar] (1) NULL, [Uni_RefNo] [nvarchar] (10) NULL, " +
+            " [Open_Date] [datetime] NULL, [Voyage_No] [nvarchar] (20) NULL, [ETA_Date] [datetime] NULL, " +
+            " [ETD_Date] [datetime] NULL, [Country] [nvarchar] (2) NULL, [Org_Vessel] [nvarchar] (35) NULL, " +
+            " [JourneySCN] [nvarchar] (35) NULL, [UPDATED_DATE] [datetime] NULL, [Calling_Port] [char](5) NULL, " +
+            " [Remark] [ntext] NULL )";
+
+        public static String Call_Port =
+            "Schd_Port " +
+            "( [SAIL_GUID][char](35) NULL, [Rec_GUID] [char](35) NULL, [Line_No] [char](2) NULL, " +
+            " [Uni_RefNo] [char](10) NULL, [ETA_Date] [datetime] NULL, [ETD_Date] [datetime] NULL, " +
+            " [Country] [char](2) NULL, [Calling_Port] [char](5) NULL, [Remark] [ntext] NULL )";
+    }
     #endregion
 
     #region 共用表格

@@ -1,0 +1,83 @@
+using System;
+using SolvoRio.AltaDorClass.Journey;
+using SolvoRio.Library.DBLayer;
+using SolvoRio.Library_Resources;
+using SolvoRio.RA_FieldName.Journey;
+using Xunit;
+
+namespace SolvoRio.Tests
+{
+    [Collection("StandIn")]
+    public class JourneyTests
+    {
+        readonly StandInFixture fx;
+
+        public JourneyTests(StandInFixture fixture)
+        {
+            fx = fixture;
+        }
+
+        [Fact]
+        public void SailSchd_SavesANewSchedule_ThenEditsThatRow()
+        {
+            DBLayer_Value db = fx.Load("Schd_Sail");
+            Sail_Schd adapter = new Sail_Schd();
+            Sail_Schdule sail = new Sail_Schdule().InitValue();
+            sail.Rec_GUID = "SAIL-1";
+            sail.Arrv_VslID = "V01";
+            sail.Voyage_No = "001E";
+            sail.ETA_Date = new DateTime(2026, 12, 1, 8, 30, 0);
+            sail.Country = "MY";
+            sail.Calling_Port = "MYPKG";
+            sail.Remark = "first";
+            Appl_TableKey key = adapter.Get_TableKey(sail);
+            Assert.True(adapter.SaveRecord_DBAdapter(key, ref db, sail));
+
+            sail.Voyage_No = "002W";
+            sail.Remark = "edited";
+            Assert.True(adapter.SaveRecord_DBAdapter(key, ref db, sail));
+            Assert.Equal(1, fx.Execute("Select Count(SAIL_GUID) from Schd_Sail where SAIL_GUID = 'sail-1'"));
+
+            Sail_Schdule back = adapter.Fetch_Record(key, fx.Load("Schd_Sail").DBDataset);
+            Assert.Equal("SAIL-1", back.Rec_GUID);
+            Assert.Equal("002W", back.Voyage_No);
+            Assert.Equal("edited", back.Remark);
+            Assert.Equal(sail.ETA_Date, back.ETA_Date);
+            Assert.Equal("MYPKG", back.Calling_Port);
+
+            Appl_TableKey missing = new Appl_TableKey().Init_Value();
+            missing.Rec_GUID = "NO-SUCH";
+            Assert.Equal(new Sail_Schdule().InitValue(), adapter.Fetch_Record(missing, db.DBDataset));
+        }
+
+        [Fact]
+        public void SailCallPort_SavesTwoPortsOfOneSailing_AndFetchesEachByItsKey()
+        {
+            DBLayer_Value db = fx.Load("Schd_Port");
+            Sail_CallPort adapter = new Sail_CallPort();
+            string[] ports = { "SGSIN", "MYPKG" };
+            for (int i = 0; i < ports.Length; i++)
+            {
+                Sail_Schdule port = new Sail_Schdule().InitValue();
+                port.Sail_GUID = "SAIL-2";
+                port.Rec_GUID = "PORT-" + i;
+                port.LineNo = "0" + i;
+                port.Calling_Port = ports[i];
+                port.ETD_Date = new DateTime(2026, 12, 2 + i);
+                Assert.True(adapter.SaveRecord_DBAdapter(adapter.Get_TableKey(port), ref db, port));
+            }
+
+            DBLayer_Value loaded = fx.Load("Schd_Port");
+            for (int i = 0; i < ports.Length; i++)
+            {
+                Appl_TableKey key = new Appl_TableKey().Init_Value();
+                key.Link_GUID = "SAIL-2";
+                key.Rec_GUID = "PORT-" + i;
+                Sail_Schdule back = adapter.Fetch_Record(key, loaded.DBDataset);
+                Assert.Equal(ports[i], back.Calling_Port);
+                Assert.Equal("0" + i, back.LineNo);
+                Assert.Equal(new DateTime(2026, 12, 2 + i), back.ETD_Date);
+            }
+        }
+    }
+}
