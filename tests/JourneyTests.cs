@@ -1,9 +1,13 @@
 using System;
+using System.Data;
 using SolvoRio.AltaDorClass.Journey;
 using SolvoRio.Library.DBLayer;
 using SolvoRio.Library_Resources;
 using SolvoRio.RA_FieldName.Journey;
+using SolvoRio.RA_LoadTable;
 using Xunit;
+using ScnAdapter = SolvoRio.AltaDorClass.Journey.SCN_Movement;
+using ScnInfo = SolvoRio.RA_FieldName.Journey.SCN_Movement;
 
 namespace SolvoRio.Tests
 {
@@ -36,7 +40,7 @@ namespace SolvoRio.Tests
             sail.Voyage_No = "002W";
             sail.Remark = "edited";
             Assert.True(adapter.SaveRecord_DBAdapter(key, ref db, sail));
-            Assert.Equal(1, fx.Execute("Select Count(SAIL_GUID) from Schd_Sail where SAIL_GUID = 'sail-1'"));
+            Assert.Equal(1, fx.Execute("Select Count(SAIL_GUID) from Schd_Sail where SAIL_GUID = @p0", "sail-1"));
 
             Sail_Schdule back = adapter.Fetch_Record(key, fx.Load("Schd_Sail").DBDataset);
             Assert.Equal("SAIL-1", back.Rec_GUID);
@@ -78,6 +82,42 @@ namespace SolvoRio.Tests
                 Assert.Equal("0" + i, back.LineNo);
                 Assert.Equal(new DateTime(2026, 12, 2 + i), back.ETD_Date);
             }
+        }
+    
+
+        [Fact]
+        public void ScnMovement_IsSavedAndFetched_AndScnArrvDepartLoadsAnEmptyTableOrOneScn()
+        {
+            DBLayer_Value db = fx.Load("SCN_Movement");
+            ScnAdapter adapter = new ScnAdapter();
+            foreach (string scn in new[] { "SCN-1", "SCN-2" })
+            {
+                ScnInfo move = new ScnInfo().InitValue();
+                move.SCNNo = scn;
+                move.SCN_Status = "ARRIVED";
+                move.Movement = scn == "SCN-1" ? "IN" : "OUT";
+                move.ATA_Date = new DateTime(2026, 11, 30);
+                move.ATA_Time = "09:30";
+                Assert.True(adapter.SaveRecord_DBAdapter(adapter.Get_TableKey(move), ref db, move));
+            }
+
+            DBLayer_Value loaded = fx.Load();
+            Appl_TableKey key = new Appl_TableKey().Init_Value();
+            key.EntryMode = "new";
+            Assert.True(CE_Class.SCN_ArrvDepart(ref loaded, key));
+            DataTable empty = loaded.DBDataset.Tables["SCN_Movement"];
+            Assert.Equal(0, empty.Rows.Count);
+            Assert.Equal(typeof(DateTime), empty.Columns["ATA_Date"].DataType);
+            Assert.True(empty.Columns.Contains("SCNNo"));
+
+            key.EntryMode = "EDIT";
+            key.SCN_No = "SCN-1";
+            Assert.True(CE_Class.SCN_ArrvDepart(ref loaded, key));
+            Assert.Single(loaded.DBDataset.Tables["SCN_Movement"].Rows);
+            ScnInfo back = adapter.Fetch_Record(key, loaded.DBDataset);
+            Assert.Equal("IN", back.Movement);
+            Assert.Equal(new DateTime(2026, 11, 30), back.ATA_Date);
+            Assert.Equal("09:30", back.ATA_Time);
         }
     }
 }

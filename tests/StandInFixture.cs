@@ -22,7 +22,9 @@ namespace SolvoRio.Tests
             server = new TdsServer(0, ":memory:");
             server.Start();
             ConnectionString = "Server=127.0.0.1," + server.Port + ";User ID=sa;Password=sa;Encrypt=false";
-            foreach (string layout in new[] { ShipSchd.Sail_Schd, ShipSchd.Call_Port })
+            foreach (string layout in new[] { ShipSchd.Sail_Schd, ShipSchd.Call_Port, JourneySCN.SCN_Movement,
+                                              TableCenter.TableStruct.uVesselID, "Live_OceanDoc" + LiveServices.SQL_Struct.Live_OceanDoc,
+                                              SystemControl.SQL_Struct.EMS_Parameter, CE_TableCenter.Common_TableID, CE_TableCenter.ISOCode_TableID })
                 Execute("CREATE TABLE " + layout);
         }
 
@@ -35,12 +37,15 @@ namespace SolvoRio.Tests
             return db;
         }
 
-        public object Execute(string sql)
+        /// <summary>Runs sql with the values as @p0, @p1 and so on; returns the first value.</summary>
+        public object Execute(string sql, params object[] values)
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
                 conn.Open();
-                return new SqlCommand(sql, conn).ExecuteScalar();
+                SqlCommand cmd = new SqlCommand(sql, conn);
+                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
+                return cmd.ExecuteScalar();
             }
         }
 

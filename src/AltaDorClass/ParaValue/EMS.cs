@@ -148,7 +148,7 @@ namespace SolvoRio.AltaDorClass.ParaValue
         {
             _Key = _Key.Set_KeyValue(_Key);
             
-            _Key.TableName = "";
+            _Key.TableName = "EMS_Parameter";
             // Doubling quotes keeps SystemID inside the literal. A null SystemID gives System_ID =
             // ''.
             _Key.SeekKey = " System_ID = '" + (_Key.SystemID ?? "").Replace("'", "''") + "'";
@@ -183,8 +183,8 @@ namespace SolvoRio.AltaDorClass.ParaValue
             Appl_TableKey _Key = new Appl_TableKey();
             _Key = _Key.Init_Value();
 
-            // Project_ID is set from System_ID. Set_TableKey builds its filter from SystemID.
-            _Key.Project_ID = _Info.System_ID;
+            // SystemID is set from System_ID; Set_TableKey builds its filter from it.
+            _Key.SystemID = _Info.System_ID;
             _Key = Set_TableKey(_Key);
 
             return _Key;

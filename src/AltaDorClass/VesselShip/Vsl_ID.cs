@@ -15,7 +15,7 @@ using System.Windows.Forms;
 namespace SolvoRio.AltaDorClass.VesselShip
 {
     /// <summary>
-    /// Adapter for vessel master records in SCN_Movement, keyed by CODE, which holds the vessel ID.
+    /// Adapter for vessel master records in uVesselID, keyed by CODE, which holds the vessel ID.
     /// </summary>
     public class Vsl_ID : Record_Adapter
     {
@@ -115,7 +115,7 @@ namespace SolvoRio.AltaDorClass.VesselShip
         public override Appl_TableKey Set_TableKey(Appl_TableKey _Key)
         {
             _Key = _Key.Set_KeyValue(_Key);
-            _Key.TableName = "SCN_Movement";
+            _Key.TableName = "uVesselID";
             // Quotes are doubled. For example, O'K becomes CODE ='O''K'. A null CodeID becomes an
             // empty literal.
             _Key.SeekKey = " CODE ='" + (_Key.CodeID ?? "").Replace("'", "''") + "'";

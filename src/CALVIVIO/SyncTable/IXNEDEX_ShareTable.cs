@@ -17,8 +17,9 @@ namespace SolvoRio.CALVIVIO.SyncTable
 {
     #region 系統參數
     /// <summary>
-    /// Table layouts for connection settings, code IDs, the company profile and the licence
-    /// profile, each written as a table name followed by its column list.
+    /// Table layouts for connection settings, code IDs, the company profile, the licence
+    /// profile and the system parameters, each written as a table name followed by its column
+    /// list.
     /// </summary>
     public class SystemControl
     {
@@ -77,6 +78,14 @@ namespace SolvoRio.CALVIVIO.SyncTable
                 " [KeyCode] [nchar] (80) NULL, [Acct_No] [nchar] (15) NULL, [User_ID] [nchar] (15) NULL, " +
                 " [Password] [nchar] (80) NULL, [Company_Name] [nchar] (60) NULL, [uCustomsID] [nchar] (17) NULL, " +
                 " [UManger_Date] [datetime] NULL ) ";
+
+            /// <summary>
+            /// The system parameters: the one record that ParaValue.EMS keeps.
+            /// </summary>
+            public static String EMS_Parameter =
+                "EMS_Parameter " +
+                "( [System_ID][char](10) NULL, [UP_Exe] [char] (30) NULL, [UP_Path] [char] (100) NULL, " +
+                " [Auto_SCNNo] [bit] NULL, [SCNNo_Counter] [decimal] (18, 0) NULL ) ";
         }
     }
     #endregion
@@ -110,7 +119,7 @@ namespace SolvoRio.CALVIVIO.SyncTable
 
     /// <summary>
     /// Holds the vessel call table layouts. SCN_Journey is the only one here that declares SCN_No
-    /// NOT NULL; SCN_Movement leaves it nullable.
+    /// NOT NULL; SCN_Movement leaves its SCNNo nullable.
     /// </summary>
     public class JourneySCN
     {
@@ -120,7 +129,7 @@ namespace SolvoRio.CALVIVIO.SyncTable
 
         public static String SCN_Movement =
             "SCN_Movement " +
-            "( [SCN_No][nchar](35) NULL, [SCN_Status][nchar](10) NULL, [ATA_Date] [datetime] NULL, " +
+            "( [SCNNo][nchar](35) NULL, [SCN_Status][nchar](10) NULL, [ATA_Date] [datetime] NULL, " +
             " [ATD_Date] [datetime] NULL, [ATA_Time] [nchar] (5) NULL, " +
             " [ATD_Time] [nchar] (5) NULL, [Movement] [nchar] (10) NULL " +
             " )";
@@ -166,7 +175,7 @@ namespace SolvoRio.CALVIVIO.SyncTable
 
     #region 共用表格
     /// <summary>
-    /// Code table layouts shared across modules. TYPE and CODE are NOT NULL in both code tables,
+    /// Code table layouts shared across modules. TYPE and CODE are NOT NULL in the code tables,
     /// unlike the nullable columns of IXNEDEXTableID.
     /// </summary>
     public class CE_TableCenter
@@ -190,6 +199,14 @@ namespace SolvoRio.CALVIVIO.SyncTable
             " [CODE] [nvarchar] (10) NOT NULL, " +
             " [DESCRIPTION] [nvarchar] (50) NULL, [ValueType] [nchar] (1) NULL, " +
             " [ValueNo] [nchar] (10) NULL )";
+
+        /// <summary>
+        /// Codes of every Type in one table, such as the project IDs (Type "UM_PI").
+        /// </summary>
+        public static String Common_TableID =
+            "Common_TableID " +
+            "( [Type][nvarchar](5) NOT NULL, [CodeID] [nvarchar] (10) NOT NULL, " +
+            " [Description] [nvarchar] (50) NULL )";
 
         /// <summary>
         /// Like Live_OceanDoc, this is a column list with no table name, so the caller supplies the
