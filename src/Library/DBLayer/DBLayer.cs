@@ -1,4 +1,3 @@
-using System;
 using System.Data;
 using System.Data.SqlClient;
 
@@ -31,7 +30,7 @@ namespace SolvoRio.Library.DBLayer
                     da.Fill(dt);
                 }
             }
-            catch (Exception)
+            catch (SqlException)
             {
                 return false;
             }
