@@ -38,6 +38,9 @@ namespace SolvoRio.Tests
             Assert.True(adapter.SaveRecord_DBAdapter(key, ref db, sail));
 
             sail.Voyage_No = "002W";
+            Assert.True(adapter.SaveRecord_DBAdapter(key, ref db, sail));
+            // Saved again where the DataSet no longer holds the row: it is updated, not doubled.
+            db.DBDataset.Tables["Schd_Sail"].Clear();
             sail.Remark = "edited";
             Assert.True(adapter.SaveRecord_DBAdapter(key, ref db, sail));
             Assert.Equal(1, fx.Execute("Select Count(SAIL_GUID) from Schd_Sail where SAIL_GUID = @p0", "sail-1"));
@@ -82,6 +85,16 @@ namespace SolvoRio.Tests
                 Assert.Equal("0" + i, back.LineNo);
                 Assert.Equal(new DateTime(2026, 12, 2 + i), back.ETD_Date);
             }
+
+            // A port whose Rec_GUID changes is found by its old key and saved under the new one.
+            Appl_TableKey old = new Appl_TableKey().Init_Value();
+            old.Link_GUID = "SAIL-2";
+            old.Rec_GUID = "PORT-1";
+            Sail_Schdule renamed = adapter.Fetch_Record(old, db.DBDataset);
+            renamed.Rec_GUID = "PORT-9";
+            Assert.True(adapter.SaveRecord_DBAdapter(old, ref db, renamed));
+            Assert.Equal("MYPKG", fx.Execute("Select Calling_Port from Schd_Port where Rec_GUID = @p0", "PORT-9"));
+            Assert.Equal(0, fx.Execute("Select Count(Rec_GUID) from Schd_Port where Rec_GUID = @p0", "PORT-1"));
         }
     
 
@@ -90,9 +103,10 @@ namespace SolvoRio.Tests
         {
             DBLayer_Value db = fx.Load("SCN_Movement");
             ScnAdapter adapter = new ScnAdapter();
+            ScnInfo move = new ScnInfo();
             foreach (string scn in new[] { "SCN-1", "SCN-2" })
             {
-                ScnInfo move = new ScnInfo().InitValue();
+                move = new ScnInfo().InitValue();
                 move.SCNNo = scn;
                 move.SCN_Status = "ARRIVED";
                 move.Movement = scn == "SCN-1" ? "IN" : "OUT";
@@ -100,6 +114,12 @@ namespace SolvoRio.Tests
                 move.ATA_Time = "09:30";
                 Assert.True(adapter.SaveRecord_DBAdapter(adapter.Get_TableKey(move), ref db, move));
             }
+            // SCN-2 renumbered as SCN-3: the row is found by its old SCNNo.
+            Appl_TableKey old = adapter.Get_TableKey(move);
+            move.SCNNo = "SCN-3";
+            Assert.True(adapter.SaveRecord_DBAdapter(old, ref db, move));
+            Assert.Equal("OUT", fx.Execute("Select Movement from SCN_Movement where SCNNo = @p0", "SCN-3"));
+            Assert.Equal(0, fx.Execute("Select Count(SCNNo) from SCN_Movement where SCNNo = @p0", "SCN-2"));
 
             DBLayer_Value loaded = fx.Load();
             Appl_TableKey key = new Appl_TableKey().Init_Value();

@@ -35,7 +35,7 @@ namespace SolvoRio.Tests
             vsl.Vessel_ID = "V100";
             vsl.Vessel_Name = "MV RIO";
             vsl.IMO_No = "9123456";
-            vsl.Ship_Class = "CONT";
+            vsl.Vsl_Type = "CONT";
             vsl.Last_Update = new DateTime(2026, 12, 1, 10, 15, 0);
             Assert.True(adapter.SaveRecord_DBAdapter(adapter.Get_TableKey(vsl), ref db, vsl));
 
@@ -46,6 +46,12 @@ namespace SolvoRio.Tests
             Assert.Equal("9123456", back.IMO_No);
             Assert.Equal("CONT", back.Vsl_Type);
             Assert.Equal(vsl.Last_Update, back.Last_Update);
+
+            // Read, renamed to a new code and saved: the row moves to V101 and keeps its type.
+            back.Vessel_ID = "V101";
+            Assert.True(adapter.SaveRecord_DBAdapter(key, ref db, back));
+            Assert.Equal("CONT", fx.Execute("Select Vsl_Type from uVesselID where CODE = @p0", "V101"));
+            Assert.Equal(0, fx.Execute("Select Count(CODE) from uVesselID where CODE = @p0", "V100"));
         }
 
         [Fact]
@@ -56,11 +62,21 @@ namespace SolvoRio.Tests
             Live_OceanDoc.Field_Name doc = new Live_OceanDoc.Field_Name().Init_Value();
             doc.SCN_No = "SCN-9";
             doc.Ocean_DocNo = "BL-001";
-            doc.Journey_No = "J-77";
+            doc.Journey_No = "J-76";
             doc.Pack_No = 12;
             doc.GrsWT_Value = 1234.5678m;
             doc.uC_RegDate = new DateTime(2026, 12, 3);
             Assert.True(adapter.SaveRecord_DBAdapter(adapter.Get_TableKey(doc), ref db, doc));
+            // Saved again where the DataSet no longer holds the row: it is updated, not doubled.
+            db.DBDataset.Tables["Live_OceanDoc"].Clear();
+            doc.Journey_No = "J-77";
+            Assert.True(adapter.SaveRecord_DBAdapter(adapter.Get_TableKey(doc), ref db, doc));
+            Assert.Equal(1, fx.Execute("Select Count(Ocean_DocNo) from Live_OceanDoc where SCN_No = @p0", "SCN-9"));
+            // A new document number: the row is found by the old one.
+            Appl_TableKey old = adapter.Get_TableKey(doc);
+            doc.Ocean_DocNo = "BL-002";
+            Assert.True(adapter.SaveRecord_DBAdapter(old, ref db, doc));
+            Assert.Equal("BL-002", fx.Execute("Select Ocean_DocNo from Live_OceanDoc where SCN_No = @p0", "SCN-9").ToString().Trim());
 
             DBLayer_Value live = fx.Load();
             Assert.True(Live_Service.Live_OceanDoc(ref live));
@@ -103,6 +119,11 @@ namespace SolvoRio.Tests
             Assert.Equal("/opt/updmgr", back.UManager_Location);
             Assert.True(back.Auto_SCNNo);
             Assert.Equal(42m, back.SCNNo_Counter);
+
+            // A new System_ID: the record is found by the old one and not added again.
+            para.System_ID = "SYS1";
+            Assert.True(adapter.SaveRecord_DBAdapter(ref db, para));
+            Assert.Equal("SYS1", fx.Execute("Select System_ID from EMS_Parameter").ToString().Trim());
         }
     }
 }

@@ -149,11 +149,14 @@ namespace SolvoRio.AltaDorClass
                         else
                         {
                             // The row exists in the database but was not loaded into the DataSet.
-                            // A new row is added, so the adapter will run INSERT rather than
-                            // UPDATE for it.
+                            // It is added with the stored key as its original values, so the
+                            // adapter runs UPDATE rather than INSERT for it.
                             DataRow _urow = _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].NewRow();
-                            Save_TableRow(_urow, _Info);
+                            _urow["SCN_No"] = _Key.SCN_No;
+                            _urow["Ocean_DocNo"] = _Key.Ocean_DocNo;
                             _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].Rows.Add(_urow);
+                            _urow.AcceptChanges();
+                            Save_TableRow(_urow, _Info);
                         }
                     }
                     // Changes reach the database only here. Any exception before this point leaves
@@ -247,11 +250,10 @@ namespace SolvoRio.AltaDorClass
                 cmd.Parameters.Add(new SqlParameter("@JourneyMode_Desc", SqlDbType.Char, 20, "JourneyMode_Desc"));
                 cmd.Parameters.Add(new SqlParameter("@Last_Update", SqlDbType.DateTime, 8, "Last_Update"));
 
-                // These map to the same columns as @SCN_No and @Ocean_DocNo. The adapter defaults
-                // SourceVersion to Current, so these carry the row's current values, not its
-                // original ones.
-                cmd.Parameters.Add(new SqlParameter("@Org_SCNNo", SqlDbType.Char, 35, "SCN_No"));
-                cmd.Parameters.Add(new SqlParameter("@Org_OceanDocNo", SqlDbType.Char, 35, "Ocean_DocNo"));
+                // These map to the same columns as @SCN_No and @Ocean_DocNo, but carry the row's
+                // original values, not its current ones.
+                cmd.Parameters.Add(new SqlParameter("@Org_SCNNo", SqlDbType.Char, 35, "SCN_No") { SourceVersion = DataRowVersion.Original });
+                cmd.Parameters.Add(new SqlParameter("@Org_OceanDocNo", SqlDbType.Char, 35, "Ocean_DocNo") { SourceVersion = DataRowVersion.Original });
             }
 
             /// <summary>

@@ -85,9 +85,9 @@ namespace SolvoRio.AltaDorClass.Journey
             cmd.Parameters.Add(new SqlParameter("@ATD_Date", SqlDbType.DateTime, 8, "ATD_Date"));
             cmd.Parameters.Add(new SqlParameter("@ATD_Time", SqlDbType.NVarChar, 5, "ATD_Time"));
 
-            // Reads the same SCNNo source column as @SCNNo; it is the separate WHERE-side name for
-            // the original key.
-            cmd.Parameters.Add(new SqlParameter("@Org_SCNNo", SqlDbType.NChar, 35, "SCNNo"));
+            // Reads the original SCNNo of the row, so the WHERE clause still finds it after SCNNo
+            // itself is changed.
+            cmd.Parameters.Add(new SqlParameter("@Org_SCNNo", SqlDbType.NChar, 35, "SCNNo") { SourceVersion = DataRowVersion.Original });
         }
 
         /// <summary>
@@ -164,9 +164,13 @@ namespace SolvoRio.AltaDorClass.Journey
                     }
                     else
                     {
+                        // Held in the database only: added with the stored key as its original
+                        // values, so the adapter updates the row rather than inserting it.
                         DataRow _Record = _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].NewRow();
-                        Save_TableRow(_Record, _Info);
+                        _Record["SCNNo"] = _Key.SCN_No;
                         _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].Rows.Add(_Record);
+                        _Record.AcceptChanges();
+                        Save_TableRow(_Record, _Info);
                     }
                 }
                 #region "Update DB Table"

@@ -97,10 +97,10 @@ namespace SolvoRio.AltaDorClass.Journey
             cmd.Parameters.Add(new SqlParameter("@Calling_Port", SqlDbType.Char, 5, "Calling_Port"));
             cmd.Parameters.Add(new SqlParameter("@Remark", SqlDbType.NText, 350, "Remark"));
 
-            // Both @Org_ parameters read the same source columns as @SAIL_GUID and @Rec_GUID; they
-            // stay separate so the WHERE clause has its own names, apart from the SET values.
-            cmd.Parameters.Add(new SqlParameter("@Org_SAILGUID", SqlDbType.Char, 35, "SAIL_GUID"));
-            cmd.Parameters.Add(new SqlParameter("@Org_RecGUID", SqlDbType.Char, 35, "Rec_GUID"));
+            // Both @Org_ parameters read the original values of the SAIL_GUID and Rec_GUID columns,
+            // so the WHERE clause finds the row apart from the SET values.
+            cmd.Parameters.Add(new SqlParameter("@Org_SAILGUID", SqlDbType.Char, 35, "SAIL_GUID") { SourceVersion = DataRowVersion.Original });
+            cmd.Parameters.Add(new SqlParameter("@Org_RecGUID", SqlDbType.Char, 35, "Rec_GUID") { SourceVersion = DataRowVersion.Original });
         }
 
         /// <summary>
@@ -182,9 +182,14 @@ namespace SolvoRio.AltaDorClass.Journey
                     }
                     else
                     {
+                        // Held in the database only: added with the stored key as its original
+                        // values, so the adapter updates the row rather than inserting it.
                         DataRow _Record = _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].NewRow();
-                        Save_TableRow(_Record, _Info);
+                        _Record["SAIL_GUID"] = _Key.Link_GUID;
+                        _Record["Rec_GUID"] = _Key.Rec_GUID;
                         _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].Rows.Add(_Record);
+                        _Record.AcceptChanges();
+                        Save_TableRow(_Record, _Info);
                     }
                 }
                 #region "Update DB Table"

@@ -155,9 +155,8 @@ namespace SolvoRio.AltaDorClass.Journey
             cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Calling_Port", SqlDbType.Char, 5, "Calling_Port"));
             cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Remark", SqlDbType.NText, 350, "Remark"));
 
-            // Binds to the same SAIL_GUID source column as @SAIL_GUID and supplies the key for the
-            // WHERE clause.
-            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Org_SAILGUID", SqlDbType.NChar, 35, "SAIL_GUID"));
+            // Binds to the original SAIL_GUID of the row and supplies the key for the WHERE clause.
+            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Org_SAILGUID", SqlDbType.NChar, 35, "SAIL_GUID") { SourceVersion = DataRowVersion.Original });
         }
 
         public override Appl_TableKey Set_TableKey(Appl_TableKey _Key)
@@ -228,7 +227,7 @@ namespace SolvoRio.AltaDorClass.Journey
                 else     //"EDIT"
                 {
                     // The record may exist yet not be loaded in the DataSet. In that case the else
-                    // branch adds a new row instead of editing one.
+                    // branch adds a row with the stored key as its original value, to be updated.
                     DataRow[] dr = _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].Select(_Key.SeekKey);
                     if (dr.Length > 0)
                     {
@@ -238,14 +237,15 @@ namespace SolvoRio.AltaDorClass.Journey
                     else
                     {
                         DataRow rows = _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].NewRow();
-                        Save_TableRow(rows, _Info);
+                        rows["SAIL_GUID"] = _Key.Rec_GUID;
                         _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].Rows.Add(rows);
+                        rows.AcceptChanges();
+                        Save_TableRow(rows, _Info);
                     }
                 }
             
                 if ( Update_DBAdapter(_DBLayer) == false ) OK = false;
-
-                OK = true;
+                else OK = true;
             }
             catch (Exception Err)
             {

@@ -86,8 +86,7 @@ namespace SolvoRio.AltaDorClass.ParaValue
                 }
             
                 if ( Update_DBAdapter(_DBLayer) == false ) OK = false;
-
-                OK = true;
+                else OK = true;
             }
             catch (Exception Err)
             {
@@ -139,7 +138,7 @@ namespace SolvoRio.AltaDorClass.ParaValue
             // 18 is passed as the size, and no precision or scale is set on this parameter.
             cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@SCNNo_Counter", SqlDbType.Decimal, 18, "SCNNo_Counter"));
 
-            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Org_SystemID", SqlDbType.Char, 10, "System_ID"));
+            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Org_SystemID", SqlDbType.Char, 10, "System_ID") { SourceVersion = DataRowVersion.Original });
         }
 
 #endregion   //---- MSSQL

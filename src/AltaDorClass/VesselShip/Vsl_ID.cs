@@ -29,8 +29,7 @@ namespace SolvoRio.AltaDorClass.VesselShip
             dr["DESCRIPTION"] = _Info.Vessel_Name.Trim();
             dr["IMO_No"] = _Info.IMO_No.Trim();
             dr["Call_Sign"] = _Info.Call_Sign.Trim();
-            // Ship_Class is the member stored in the Vsl_Type column.
-            dr["Vsl_Type"] = _Info.Ship_Class.Trim();     // Vessel Class
+            dr["Vsl_Type"] = _Info.Vsl_Type.Trim();     // Vessel Class
             dr["Vsl_Status"] = _Info.Vsl_Status.Trim();     // Vessel Status
 
             dr["PSA_ROCNo"] = _Info.PSA_ROCNo.Trim();
@@ -52,8 +51,6 @@ namespace SolvoRio.AltaDorClass.VesselShip
             _Info.Vessel_Name = dr["DESCRIPTION"].ToString().Trim();
             _Info.IMO_No = dr["IMO_No"].ToString().Trim();
             _Info.Call_Sign = dr["Call_Sign"].ToString().Trim();
-            // On read, the Vsl_Type column fills the Vsl_Type member. Save_TableRow writes this
-            // column from Ship_Class instead.
             _Info.Vsl_Type = dr["Vsl_Type"].ToString().Trim();      // Vessel Class
             _Info.Vsl_Status = dr["Vsl_Status"].ToString().Trim();      // Vessel Status
             _Info.PSA_ROCNo = dr["PSA_ROCNo"].ToString().Trim();
@@ -107,9 +104,9 @@ namespace SolvoRio.AltaDorClass.VesselShip
             cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@PSA_ROCNo", SqlDbType.NVarChar, 17, "PSA_ROCNo"));
             cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@PSA_Name", SqlDbType.NVarChar, 35, "PSA_Name"));
 
-            // Reads the same CODE column as @CODE and supplies the match value for UPDATE and
+            // Reads the original CODE of the row and supplies the match value for UPDATE and
             // DELETE.
-            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Org_CODE", SqlDbType.NChar, 10, "CODE"));
+            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Org_CODE", SqlDbType.NChar, 10, "CODE") { SourceVersion = DataRowVersion.Original });
         }
 
         public override Appl_TableKey Set_TableKey(Appl_TableKey _Key)
@@ -155,8 +152,8 @@ namespace SolvoRio.AltaDorClass.VesselShip
             _Key = Set_TableKey(_Key);
             _DBLayer.SQL_Table = _Key.TableName;
 
-            // This existence check decides NEW versus EDIT. EDIT still adds a row if the DataSet
-            // does not hold it.
+            // This existence check decides NEW versus EDIT. Where the DataSet does not hold the row,
+            // EDIT adds it with the stored CODE as its original value, to be updated.
             string _Opt = ( ( Check_RecordExist(_Key, ref _DBLayer) == true) ? "EDIT" : "NEW");
 
             try
@@ -178,13 +175,14 @@ namespace SolvoRio.AltaDorClass.VesselShip
                     else
                     {
                         DataRow rows = _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].NewRow();
-                        Save_TableRow(rows, _Info);
+                        rows["CODE"] = _Key.CodeID;
                         _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].Rows.Add(rows);
+                        rows.AcceptChanges();
+                        Save_TableRow(rows, _Info);
                     }
                 }
                 if (Update_DBAdapter(_DBLayer) == false)          OK = false;
-              
-                OK = true;
+                else OK = true;
             }
             catch (Exception Err)
             {

@@ -12,7 +12,6 @@ namespace SolvoRio.RA_FieldName.Vessel
         public string Vessel_Name;
         public string IMO_No;
         public string Call_Sign;
-        public string Ship_Class;
         public string Vsl_Type;
         public string Vsl_Status;
         public string PSA_ROCNo;
@@ -21,7 +20,7 @@ namespace SolvoRio.RA_FieldName.Vessel
 
         public Vsl_Info InitValue()
         {
-            return new Vsl_Info() {Vessel_ID = "",     Vessel_Name = "",   IMO_No = "",    Call_Sign = "",     Ship_Class = "",
+            return new Vsl_Info() {Vessel_ID = "",     Vessel_Name = "",   IMO_No = "",    Call_Sign = "",
                                    Vsl_Type = "",      Vsl_Status = "",    PSA_ROCNo = "", PSA_Name = "",      Last_Update = Default.DateValue};
         }
     }
