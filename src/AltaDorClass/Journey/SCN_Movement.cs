@@ -56,7 +56,7 @@ namespace SolvoRio.AltaDorClass.Journey
         {
             // Only SCNNo keys this table, so each vessel call number has one movement row.
             // @Org_SCNNo keeps the original value so SCNNo itself can be changed.
-            string wrd_KeyPhase = @" ( SCNNo = @Org_SCNNo )";
+            string wrd_KeyPhrase = @" ( SCNNo = @Org_SCNNo )";
             SQLCmd_String.Insert_SQLString = "INSERT INTO " + DBTableName +
                                                 @" (SCNNo, SCN_Status, Movement,  ATA_Date, ATA_Time, ATD_Date, ATD_Time ) " +
                                                 @"VALUES  (@SCNNo, @SCN_Status, @Movement,  @ATA_Date, @ATA_Time, @ATD_Date, @ATD_Time )";
@@ -64,8 +64,8 @@ namespace SolvoRio.AltaDorClass.Journey
             SQLCmd_String.Update_SQLString = "UPDATE " + DBTableName +
                                                 @" SET SCNNo = @SCNNo, SCN_Status = @SCN_Status, Movement = @Movement,  ATA_Date = @ATA_Date, ATA_Time = @ATA_Time, " +
                                                 @" ATD_Date = @ATD_Date, ATD_Time = @ATD_Time " +
-                                                @" WHERE " + wrd_KeyPhase;
-            SQLCmd_String.Delete_SQLString = "DELETE FROM " + DBTableName + @" WHERE " + wrd_KeyPhase;
+                                                @" WHERE " + wrd_KeyPhrase;
+            SQLCmd_String.Delete_SQLString = "DELETE FROM " + DBTableName + @" WHERE " + wrd_KeyPhrase;
         }
 
         public override void SetSQLParameter_DBAdapter(ref SqlCommand cmd, DBLayer_Connection DBConnect)
@@ -130,8 +130,8 @@ namespace SolvoRio.AltaDorClass.Journey
         {
             _Key = Set_TableKey(_Key);
             DataRow[] dr = DBDataset.Tables[_Key.TableName].Select(_Key.SeekKey);
-            DataRow _CallPort = (dr.Length > 0) ? dr[0] : null;
-            RA_FieldName.Journey.SCN_Movement _Info = Update_FieldName(_CallPort);
+            DataRow _Movement = (dr.Length > 0) ? dr[0] : null;
+            RA_FieldName.Journey.SCN_Movement _Info = Update_FieldName(_Movement);
 
             return _Info;
         }

@@ -65,7 +65,7 @@ namespace SolvoRio.AltaDorClass.Journey
             // Update and delete match on the original SAIL_GUID and Rec_GUID (the @Org_
             // parameters), so a row can still be found after its key columns change in the SET
             // list.
-            string wrd_KeyPhase = @" ( SAIL_GUID = @Org_SAILGUID and Rec_GUID=@Org_RecGUID )";
+            string wrd_KeyPhrase = @" ( SAIL_GUID = @Org_SAILGUID and Rec_GUID=@Org_RecGUID )";
             SQLCmd_String.Insert_SQLString = "INSERT INTO " + DBTableName +
                                                 @" (SAIL_GUID, ETA_Date, ETD_Date, Country, Calling_Port, Remark, Rec_GUID, Line_No, Uni_RefNo ) " +
                                                 @"VALUES  (@SAIL_GUID, @ETA_Date, @ETD_Date, @Country,  @Calling_Port, @Remark, @Rec_GUID, @Line_No, @Uni_RefNo )";
@@ -73,9 +73,9 @@ namespace SolvoRio.AltaDorClass.Journey
             SQLCmd_String.Update_SQLString = "UPDATE " + DBTableName +
                                                 @" SET SAIL_GUID = @SAIL_GUID, ETA_Date = @ETA_Date, ETD_Date = @ETD_Date,  Country = @Country, Calling_Port = @Calling_Port, Remark = @Remark, " +
                                                 @" Rec_GUID = @Rec_GUID, Line_No=@Line_No, Uni_RefNo=@Uni_RefNo " +
-                                                @" WHERE " + wrd_KeyPhase;
+                                                @" WHERE " + wrd_KeyPhrase;
 
-            SQLCmd_String.Delete_SQLString = @"DELETE FROM " + DBTableName + @" WHERE " + wrd_KeyPhase;
+            SQLCmd_String.Delete_SQLString = @"DELETE FROM " + DBTableName + @" WHERE " + wrd_KeyPhrase;
         }
 
         public override void SetSQLParameter_DBAdapter(ref SqlCommand cmd, DBLayer_Connection DBConnect)

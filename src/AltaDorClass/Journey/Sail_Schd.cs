@@ -220,9 +220,9 @@ namespace SolvoRio.AltaDorClass.Journey
             {
                 if ( _Opt == "NEW" )
                 {
-                    DataRow rows = _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].NewRow();
-                    Save_TableRow(rows, _Info);
-                    _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].Rows.Add(rows);
+                    DataRow row = _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].NewRow();
+                    Save_TableRow(row, _Info);
+                    _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].Rows.Add(row);
                 }
                 else     //"EDIT"
                 {
@@ -231,16 +231,16 @@ namespace SolvoRio.AltaDorClass.Journey
                     DataRow[] dr = _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].Select(_Key.SeekKey);
                     if (dr.Length > 0)
                     {
-                        DataRow rows = dr[0];
-                        Save_TableRow(rows, _Info);
+                        DataRow row = dr[0];
+                        Save_TableRow(row, _Info);
                     }
                     else
                     {
-                        DataRow rows = _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].NewRow();
-                        rows["SAIL_GUID"] = _Key.Rec_GUID;
-                        _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].Rows.Add(rows);
-                        rows.AcceptChanges();
-                        Save_TableRow(rows, _Info);
+                        DataRow row = _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].NewRow();
+                        row["SAIL_GUID"] = _Key.Rec_GUID;
+                        _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].Rows.Add(row);
+                        row.AcceptChanges();
+                        Save_TableRow(row, _Info);
                     }
                 }
             

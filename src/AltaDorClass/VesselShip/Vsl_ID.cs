@@ -160,25 +160,25 @@ namespace SolvoRio.AltaDorClass.VesselShip
             {
                 if (_Opt == "NEW" )
                 {
-                    DataRow rows = _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].NewRow();
-                    Save_TableRow(rows, _Info);
-                    _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].Rows.Add(rows);
+                    DataRow row = _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].NewRow();
+                    Save_TableRow(row, _Info);
+                    _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].Rows.Add(row);
                 }
                 else     //"EDIT"
                 {
                     DataRow[] dr = _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].Select(_Key.SeekKey);
                     if (dr.Length > 0)
                     {
-                        DataRow rows = dr[0];
-                        Save_TableRow(rows, _Info);
+                        DataRow row = dr[0];
+                        Save_TableRow(row, _Info);
                     }
                     else
                     {
-                        DataRow rows = _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].NewRow();
-                        rows["CODE"] = _Key.CodeID;
-                        _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].Rows.Add(rows);
-                        rows.AcceptChanges();
-                        Save_TableRow(rows, _Info);
+                        DataRow row = _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].NewRow();
+                        row["CODE"] = _Key.CodeID;
+                        _DBLayer.DBDataset.Tables[_DBLayer.SQL_Table].Rows.Add(row);
+                        row.AcceptChanges();
+                        Save_TableRow(row, _Info);
                     }
                 }
                 if (Update_DBAdapter(_DBLayer) == false)          OK = false;
