@@ -23,8 +23,6 @@ namespace SolvoRio.RA_LoadTable
             // branch. A null EntryMode throws here.
             if (_Key.EntryMode.ToUpper() == "NEW")
             {
-                _SQL = new Return_Value.SQL_String();
-
                 _SQL.Table_Name = TableName;
                 // Top 0 returns no rows but keeps the columns, so a blank record can be added and
                 // saved against the real schema.
@@ -36,8 +34,6 @@ namespace SolvoRio.RA_LoadTable
             }
             else
             {
-                _SQL = new Return_Value.SQL_String();
-
                 _SQL.Table_Name = TableName;
                 // Single quotes are doubled, so O'B becomes O''B. A null SCN_No is queried as an
                 // empty string.

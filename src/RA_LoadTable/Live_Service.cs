@@ -22,7 +22,7 @@ namespace SolvoRio.RA_LoadTable
             // Acts as a cache: once the table is in the dataset it is not queried again, and true
             // is returned. The rows stay as first loaded.
             if (_DBLayer.DBDataset.Tables.Contains(_Table))
-                return mStatus = true;
+                return true;
 
             string _SQLString = "SELECT * FROM " + _Table;
             mStatus = _DBLayer.DBConnect.GetTableRecords(_Table, _SQLString, ref _DBLayer.DBDataset);

@@ -17,10 +17,10 @@ namespace SolvoRio.RA_TableLookup.Live_Share
         /// </summary>
         public static void Live_OceanDoc(DevExpress.XtraEditors.SearchLookUpEdit mInputText, ref DBLayer_Value _DBLayer)
         {
-            // Set before loading, so line 46 reads back the same dataset table name that
-            // Live_Service used when it stored the rows.
+            // Set before loading, so the DataSource below reads back the same dataset table name
+            // that Live_Service used when it stored the rows.
             _DBLayer.SQL_Table = SolvoRio.RA_TableName.uCustomsDoc.Live_Documents.OceanDoc;
-            Boolean mStatus = Live_Service.Live_OceanDoc(ref _DBLayer);
+            Live_Service.Live_OceanDoc(ref _DBLayer);
 
             string mSCNNo = "SCN_No";
             string mOceanDoc = "Ocean_DocNo";
@@ -28,8 +28,6 @@ namespace SolvoRio.RA_TableLookup.Live_Share
             #region - Table Column -  
 
             GridColumn gcol = new GridColumn();
-
-            gcol = new GridColumn();
             gcol.Caption = "Ocean DocNo"; gcol.FieldName = mOceanDoc; gcol.Visible = true; gcol.Width = 35;
             mInputText.Properties.View.Columns.Add(gcol);
 

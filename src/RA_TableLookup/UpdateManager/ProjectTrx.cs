@@ -23,7 +23,7 @@ namespace SolvoRio.RA_TableLookup.UpdateManager
             // name.
             _DBLayer.SQL_Table = _Info.Lookup_Table;
 
-            Boolean mStatus = ProjectTrx_LoadTable.ProjectID(ref _DBLayer, _Info);
+            ProjectTrx_LoadTable.ProjectID(ref _DBLayer, _Info);
 
             ConfigColumn.TwoColumn(_Info, mInputText, ref _DBLayer);
         }
