@@ -44,9 +44,14 @@ namespace SqlServerStandIn
 
         readonly SqliteConnection db;
 
-        public SqlEngine(string database)
+        // Registered once: each Open reads the shared list, so engines made on several threads must not add to it.
+        static SqlEngine()
         {
             SqliteFunction.RegisterFunction(typeof(SqlServerCollation));
+        }
+
+        public SqlEngine(string database)
+        {
             db = new SqliteConnection("Data Source=" + database);
             db.Open();
         }
